@@ -1,0 +1,67 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Text;
+using System.Windows;
+
+namespace GitSystem
+{
+    public partial class MainWindow : Window
+    {
+        public MainWindow()
+        {
+            InitializeComponent();
+        }
+
+        private void InitRepository(object sender, RoutedEventArgs e)
+        {
+            ProcessStartInfo cmd = new ProcessStartInfo();
+            cmd.FileName = "CMD";
+            cmd.Arguments = "/c git init " + Directory.GetCurrentDirectory() + @"\";
+            Process.Start(cmd);
+
+            message.Text = "Репозиторий создан";
+        }
+
+        private void CreateCommit(object sender, RoutedEventArgs e)
+        {
+            String msg = this.message.Text;
+
+            ProcessStartInfo cmdAdd = new ProcessStartInfo();
+            cmdAdd.FileName = "CMD";
+            cmdAdd.Arguments = "/c git add " + Directory.GetCurrentDirectory() + @"\.";
+            Process.Start(cmdAdd)?.WaitForExit();
+
+            ProcessStartInfo cmdCommit = new ProcessStartInfo();
+            cmdCommit.FileName = "git";
+            cmdCommit.Arguments = "commit -m " + QuoteArgument(msg) + " -p " + QuoteArgument(Directory.GetCurrentDirectory());
+            Process.Start(cmdCommit);
+
+            message.Text = "Коммит создан";
+        }
+
+        private static string QuoteArgument(string value)
+        {
+            StringBuilder sb = new StringBuilder("\"");
+            int backslashes = 0;
+            foreach (char ch in value ?? string.Empty)
+            {
+                if (ch == '\\')
+                {
+                    backslashes++;
+                    continue;
+                }
+                if (ch == '"')
+                    sb.Append('\\', backslashes * 2 + 1);
+                else
+                    sb.Append('\\', backslashes);
+                backslashes = 0;
+                sb.Append(ch);
+            }
+            sb.Append('\\', backslashes * 2);
+            sb.Append('"');
+            return sb.ToString();
+        }
+    }
+
+}
