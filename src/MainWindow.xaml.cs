@@ -34,7 +34,7 @@ namespace GitSystem
 
             ProcessStartInfo cmdCommit = new ProcessStartInfo();
             cmdCommit.FileName = "git";
-            cmdCommit.Arguments = "commit -m " + QuoteArgument(msg) + " -p " + QuoteArgument(Directory.GetCurrentDirectory());
+            cmdCommit.Arguments = "commit -m " + QuoteArgument(msg) + " -- " + QuoteArgument(Directory.GetCurrentDirectory());
             Process.Start(cmdCommit);
 
             message.Text = "Коммит создан";
