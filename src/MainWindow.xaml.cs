@@ -16,8 +16,8 @@ namespace GitSystem
         private void InitRepository(object sender, RoutedEventArgs e)
         {
             ProcessStartInfo cmd = new ProcessStartInfo();
-            cmd.FileName = "CMD";
-            cmd.Arguments = "/c git init " + Directory.GetCurrentDirectory() + @"\";
+            cmd.FileName = "git";
+            cmd.Arguments = "init " + QuoteArgument(Directory.GetCurrentDirectory() + @"\");
             Process.Start(cmd);
 
             message.Text = "Репозиторий создан";
@@ -28,8 +28,8 @@ namespace GitSystem
             String msg = this.message.Text;
 
             ProcessStartInfo cmdAdd = new ProcessStartInfo();
-            cmdAdd.FileName = "CMD";
-            cmdAdd.Arguments = "/c git add " + Directory.GetCurrentDirectory() + @"\.";
+            cmdAdd.FileName = "git";
+            cmdAdd.Arguments = "add " + QuoteArgument(Directory.GetCurrentDirectory() + @"\.");
             Process.Start(cmdAdd)?.WaitForExit();
 
             ProcessStartInfo cmdCommit = new ProcessStartInfo();
