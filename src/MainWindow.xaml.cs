@@ -18,9 +18,11 @@ namespace GitSystem
             ProcessStartInfo cmd = new ProcessStartInfo();
             cmd.FileName = "git";
             cmd.Arguments = "init " + QuoteArgument(Directory.GetCurrentDirectory() + @"\");
-            Process.Start(cmd);
+            Process init = Process.Start(cmd);
+            init.WaitForExit();
 
-            message.Text = "Репозиторий создан";
+            if (init.ExitCode == 0)
+                message.Text = "Репозиторий создан";
         }
 
         private void CreateCommit(object sender, RoutedEventArgs e)
@@ -35,9 +37,11 @@ namespace GitSystem
             ProcessStartInfo cmdCommit = new ProcessStartInfo();
             cmdCommit.FileName = "git";
             cmdCommit.Arguments = "commit -m " + QuoteArgument(msg) + " -- " + QuoteArgument(Directory.GetCurrentDirectory());
-            Process.Start(cmdCommit);
+            Process commit = Process.Start(cmdCommit);
+            commit.WaitForExit();
 
-            message.Text = "Коммит создан";
+            if (commit.ExitCode == 0)
+                message.Text = "Коммит создан";
         }
 
         private static string QuoteArgument(string value)
