@@ -15,10 +15,10 @@ namespace GitSystem
 
         private void InitRepository(object sender, RoutedEventArgs e)
         {
-            ProcessStartInfo cmd = new ProcessStartInfo();
-            cmd.FileName = "git";
-            cmd.Arguments = "init " + QuoteArgument(Directory.GetCurrentDirectory() + @"\");
-            Process init = Process.Start(cmd);
+            ProcessStartInfo cmdInit = new ProcessStartInfo();
+            cmdInit.FileName = "git";
+            cmdInit.Arguments = "init " + QuoteArgument(Directory.GetCurrentDirectory() + @"\");
+            Process init = Process.Start(cmdInit);
             init.WaitForExit();
 
             if (init.ExitCode == 0)
